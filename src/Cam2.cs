@@ -14,7 +14,7 @@ public class Cam2 : MonoBehaviour {
         {
             // Releasing the mouse replays the animation, and the level loads half a second later.
             this.GetComponent<Animator>().enabled = true;
-            StartCoroutine(WaitForSeconds());
+            StartCoroutine(WaitAndLoad());
         }
     }
 
@@ -23,7 +23,7 @@ public class Cam2 : MonoBehaviour {
         yield return new WaitForSeconds(1);
         this.GetComponent<Animator>().enabled = false;
     }
-    IEnumerator WaitForSeconds()
+    IEnumerator WaitAndLoad()
     {
         yield return new WaitForSeconds(0.5f);
         // Loads scene index 1, the play scene in the build order.
