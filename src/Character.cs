@@ -37,7 +37,6 @@ public class Character : MonoBehaviour {
 	
 	void Awake () {
 		// Unity make saving data on a player's computer when they play your game.
-		PlayerPrefs.GetFloat ("HighScore"); 
 		// If no high score is stored yet, this returns 0.
 		currentScore = PlayerPrefs.GetFloat ("HighScore");
 
