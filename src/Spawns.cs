@@ -54,8 +54,7 @@ public class Spawns : MonoBehaviour {
 		while (time>0) {
 			// The integer overload picks y from -15 to 14. X and z come from the spawner.
 			Vector3 spawnPosition = new Vector3 (transform.position.x,UnityEngine.Random.Range(-15, 15), this.transform.position.z);
-			Quaternion spawnRotation = Quaternion.identity;
-			Instantiate (objects, spawnPosition, spawnRotation);
+			Instantiate (objects, spawnPosition, Quaternion.identity);
 			// The delay between spawns is a random float between firstRange and secondRange.
 			yield return new WaitForSeconds (UnityEngine.Random.Range (firstRange, secondRange));
 			
