@@ -27,10 +27,10 @@ public class Spawns : MonoBehaviour {
 		}
 
 		Vector3 upperCorner = new Vector3 (Screen.width, Screen.height, 0.0f);
-		Vector3 targetWidth = cam.ScreenToWorldPoint (upperCorner);
-		float objectWidth = objects.GetComponent<Renderer>().bounds.extents.y;
+		Vector3 worldCorner = cam.ScreenToWorldPoint (upperCorner);
+		float objectHalfHeight = objects.GetComponent<Renderer>().bounds.extents.y;
 		// maxWidth is the top edge of the world view minus half the object's height.
-		maxWidth = targetWidth.y  - objectWidth;
+		maxWidth = worldCorner.y  - objectHalfHeight;
 		StartCoroutine(Spawn());
 
 	}
